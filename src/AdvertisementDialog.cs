@@ -108,8 +108,7 @@ public class AdvertisementDialog : BaseDialog<AdvertisementDialog> {
                LorroFenAdManager.Instance.PlayLorroFenVideo(1, "free", (onFinish) =>
                 {
                     _btnGetEnergy.interactable = false;
-                    // The energy button calls the same award method as the money button.
-                    PlayerDataManager.Instance.GetVideoAwardMoney();
+                    PlayerDataManager.Instance.GetVideoAwardEnergy();
                     PlayAnimDialogOut();
                 });
             }

@@ -111,6 +111,7 @@ public class EvaluationDialog : BaseDialog<EvaluationDialog>
         else if (btn == _btnRating)
         {
             UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
+            OpenCheckRating();
             YunBuAdManager.Instance.GoToMarket(delegate(string onFinish) {
                 Debug.Log("...");
 

@@ -118,7 +118,7 @@ public class MainMenuShortSubDialog : BaseSubDialog
 		// Previewing short 1006 without owning the zombie bag opens its purchase dialog.
 		if (shortId == 1006)
 		{
-			if (SaveDataManager.Instance.IsHasBuyZombieBag == false)
+			if (SaveDataManager.Instance.IsHasBuyZombieBag != 1)
 			{
 				BaseDialog<ZombieDialog>.Instance.Show();
 			}

@@ -486,11 +486,13 @@ public class PlayerDataManager : MonoBehaviour {
     private void DoneGetVideoAdAwardMoney() {
         _haveVideoAdAwardMoney = false;
         SaveDataManager.Instance.RefreshVideoAdAwardMoneyRecordTime();
+        if (OnDoneGetVideoAdAwardMoneyEvent != null) OnDoneGetVideoAdAwardMoneyEvent();
     }
 
     private void DoneGetVideoAdAwardEnergy() {
         _haveVideoAdAwardEnergy = false;
         SaveDataManager.Instance.RefreshVideoAdAwardEnergyRecordTime();
+        if (OnDoneGetVideoAdAwardEnergyEvent != null) OnDoneGetVideoAdAwardEnergyEvent();
     }
     #endregion
 

@@ -2149,6 +2149,19 @@ public class SaveDataManager : MonoBehaviour
     /// </summary>
     public void UnlockAllItem()
     {
+        for (int i = 0; i < BoxersInfo.Length; i++)
+        {
+            BoxersInfo[i].IsUnlock = true;
+        }
+        for (int i = 0; i < GloveInfos.Length; i++)
+        {
+            GloveInfos[i].IsUnlock = true;
+        }
+        for (int i = 0; i < ShortInfos.Length; i++)
+        {
+            ShortInfos[i].IsUnlock = true;
+        }
+        Save();
     }
     #endregion
     #endregion

@@ -1,19 +1,20 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+public enum PropertyType
+{
+    Vitality = 0,
+    Strength = 1,
+    Stamina = 2,
+    Speed = 3
+}
+
 /// <summary>
 /// Drives one attribute row (name, value bar, value text) of a fighter; the row's children are
 /// looked up by name, so the prefab must keep Img_ValueBar, Txt_Value and Txt_Title.
 /// </summary>
 public class UiboxerPropertyInfo
 {
-    public enum PropertyType
-    {
-        Vitality = 0,
-        Strength = 1,
-        Stamina = 2,
-        Speed = 3
-    }
     private const string COLOR_PROPERTY = "#DE542AFF";
     private Text _txtPropertyName;
     private Image _imgValueBar;

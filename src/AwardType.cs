@@ -1,0 +1,10 @@
+/// <summary>
+/// 奖励类型
+/// </summary>
+public enum AwardType
+{
+    Boxer,
+    Glove,
+    Short,
+    Item,
+}

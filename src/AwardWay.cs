@@ -1,0 +1,8 @@
+/// <summary>
+/// 奖励方式
+/// </summary>
+public enum AwardWay
+{
+    Get,        //获得
+    Unlock,     //解锁
+}

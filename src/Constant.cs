@@ -1,0 +1,11 @@
+/// <summary>
+/// 常量
+/// </summary>
+public class Constant
+{
+    //场景索引
+    public enum SceneIndex
+    {
+        ClubScene = 2
+    }
+}

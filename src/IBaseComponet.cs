@@ -1,0 +1,6 @@
+/// <summary>
+/// 组件接口
+/// </summary>
+public interface IBaseComponet
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 子面板接口
+/// </summary>
+public interface IBaseSubDialog
+{
+}

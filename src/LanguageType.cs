@@ -1,0 +1,8 @@
+/// <summary>
+/// 语言类型，值+1 即语言表中的列
+/// </summary>
+public enum LanguageType
+{
+    Chinese,
+    English
+}

@@ -1,0 +1,47 @@
+// Stand-in for Unity's UnityEngine.EventSystems (no pointer input is simulated; clicks come from EngineLoop.Click).
+using System.Collections.Generic;
+
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        public bool IsActive() { return isActiveAndEnabled; }
+    }
+
+    public class EventSystem : UIBehaviour
+    {
+        static readonly List<EventSystem> _systems = new List<EventSystem>();
+        public static EventSystem current { get; set; }
+
+        // 最后启用的那个成为 current
+        internal override void OnEnabledInternal() { _systems.Add(this); current = this; }
+        internal override void OnDisabledInternal()
+        {
+            _systems.Remove(this);
+            if (current == this) current = _systems.Count > 0 ? _systems[_systems.Count - 1] : null;
+        }
+        public bool IsPointerOverGameObject() { return false; }
+        public bool IsPointerOverGameObject(int pointerId) { return false; }
+        internal static void ClearAll() { _systems.Clear(); current = null; }
+    }
+
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { }
+        public bool used { get; private set; }
+        public void Use() { used = true; }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
+        public Vector2 pressPosition { get; set; }
+    }
+
+    public interface IEventSystemHandler { }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+}
