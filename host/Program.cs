@@ -51,6 +51,10 @@ public static class GameHost
         startIn.BoxerBluePos = NewChild(root, "BoxerBluePos", new Vector3(-1, 0, 0));
         startIn.BoxerRedPos = NewChild(root, "BoxerRedPos", new Vector3(1, 0, 0));
         startIn.CameraMain = NewChild(root, "CameraMain", new Vector3(0, 1, -5)).gameObject.AddComponent<Camera>();
+        // The menu camera carries the view clips that MainMenuCamera plays; clips are art, so they are blank.
+        Animation cameraAnim = startIn.CameraMain.gameObject.AddComponent<Animation>();
+        cameraAnim.AddClip(new AnimationClip(), "MainMenuCamera_ShowView");
+        cameraAnim.AddClip(new AnimationClip(), "MainMenuCamera_BackOriginalView");
         startIn.CameraReady = NewChild(root, "CameraReady", new Vector3(0, 1, -3)).gameObject.AddComponent<Camera>();
         startIn.CameraReady.targetTexture = new RenderTexture(Screen.width, Screen.height, 32, RenderTextureFormat.Default, RenderTextureReadWrite.Default);
         root.SetActive(true);
@@ -191,7 +195,8 @@ public static class GameHost
         }
         CanvasGroup group;
         tran.TryGetComponent(out group);
-        if (group != null && group.alpha <= 0)
+        // A panel faded in by its clip shows; clips are blank here, so one that takes clicks counts as shown too.
+        if (group != null && group.alpha <= 0 && !group.blocksRaycasts)
         {
             return;
         }

@@ -7,7 +7,7 @@ public class LorroFenAdManager
 {
     //僵尸礼包与VIP的计费商品Id（其余商品见充值列表）
     private const int PRODUCT_ZOMBIE = 1006;
-    private const int PRODUCT_VIP = 1007;
+    private const int PRODUCT_VIP = 1005;
     //兑换失败提示
     private const int TXT_REDEEM_FAILED = 1020005;
 

@@ -48,10 +48,20 @@ namespace UnityEngine
         }
         static Transform FindNoCreate(Transform cur, string path)
         {
-            foreach (string part in path.Split('/'))
+            foreach (string step in path.Split('/'))
             {
+                // "Name[n]" picks the n-th active child of that name (0 first), as a list shows them
+                string part = step;
+                int nth = -1;
+                int open = step.IndexOf('[');
+                if (open > 0 && step.EndsWith("]")) { part = step.Substring(0, open); nth = int.Parse(step.Substring(open + 1, step.Length - open - 2)); }
                 Transform next = null;
-                foreach (var c in cur._children) if (!c._destroyed && c.name == part) { next = c; break; }
+                foreach (var c in cur._children)
+                {
+                    if (c._destroyed || c.name != part || (nth >= 0 && !c.gameObject.activeSelf)) continue;
+                    if (nth <= 0) { next = c; break; }
+                    nth--;
+                }
                 if (next == null) return null;
                 cur = next;
             }
