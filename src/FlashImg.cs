@@ -2,18 +2,18 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 图片闪烁：打开后颜色在 A、B 之间来回渐变，每 flashTime 秒走一程；关闭后恢复 A
+/// 图片（或文字，见 FlashTxt）闪烁：打开后颜色在 A、B 之间来回渐变，每 flashTime 秒走一程；关闭后恢复 A
 /// </summary>
 public class FlashImg
 {
-    private Image _img;
+    private Graphic _img;
     private Color _colorA;
     private Color _colorB;
     private float _flashTime;
     private float _curTime;
     private bool _isFlash;
 
-    public FlashImg(Image img, Color colorA, Color colorB, float flashTime)
+    public FlashImg(Graphic img, Color colorA, Color colorB, float flashTime)
     {
         _img = img;
         _colorA = colorA;

@@ -2,57 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 文字闪烁：打开后颜色在 A、B 之间来回渐变，每 flashTime 秒走一程；关闭后恢复 A
+/// 文字闪烁：与 FlashImg 相同，颜色在 A、B 之间来回渐变；关闭后恢复 A
 /// </summary>
-public class FlashTxt
+public class FlashTxt : FlashImg
 {
-    private Text _txt;
-    private Color _colorA;
-    private Color _colorB;
-    private float _flashTime;
-    private float _curTime;
-    private bool _isFlash;
-
-    public FlashTxt(Text txt, Color colorA, Color colorB, float flashTime)
+    public FlashTxt(Text txt, Color colorA, Color colorB, float flashTime) : base(txt, colorA, colorB, flashTime)
     {
-        _txt = txt;
-        _colorA = colorA;
-        _colorB = colorB;
-        _flashTime = flashTime;
-    }
-
-    public void OpenFlash()
-    {
-        if (_isFlash)
-        {
-            return;
-        }
-        _isFlash = true;
-        _curTime = 0;
-    }
-
-    public void CloseFlash()
-    {
-        if (!_isFlash)
-        {
-            return;
-        }
-        _isFlash = false;
-        _txt.color = _colorA;
-    }
-
-    public void Update()
-    {
-        if (!_isFlash)
-        {
-            return;
-        }
-        _curTime += Time.deltaTime;
-        float t = (_curTime / _flashTime) % 2f;
-        if (t > 1f)
-        {
-            t = 2f - t;
-        }
-        _txt.color = Color.Lerp(_colorA, _colorB, t);
     }
 }

@@ -41,6 +41,9 @@ public class RankAwardItem : BaseComponet {
         this._goHaveGet = this.ComTran.Find("ImgChoosed").gameObject;
         this._btnGet = this.ComTran.Find("BtnGet").GetComponent<MultiImageButton>();
         this._btnAwardInfo = this.ComTran.Find("BtnAwardInfo").GetComponent<MultiImageButton>();
+        // A pooled item runs Init again, so the listeners of its last use go first, as the sibling items do.
+        this._btnAwardInfo.onClick.RemoveAllListeners();
+        this._btnGet.onClick.RemoveAllListeners();
         this._btnAwardInfo.onClick.AddListener(() => { this.OnMultBtnClick(this._btnAwardInfo); });
         this._btnGet.onClick.AddListener(() => { this.OnMultBtnClick(this._btnGet); });
     }
