@@ -169,10 +169,10 @@ public static class GameHost
         GameObject canvas = EngineLoop.FindPath(CanvasName);
         for (int i = 0; canvas != null && i < canvas.transform.childCount; i++)
         {
-            // A dialog is hidden through its CanvasGroup's alpha, as BaseDialog does.
+            // A dialog is hidden through its CanvasGroup, as BaseDialog does; clips that fade one in are blank here.
             Transform panel = canvas.transform.GetChild(i);
             CanvasGroup group;
-            if (panel.gameObject.activeSelf && panel.TryGetComponent(out group) && group.alpha > 0)
+            if (panel.gameObject.activeSelf && panel.TryGetComponent(out group) && (group.alpha > 0 || group.blocksRaycasts))
             {
                 sb.AppendLine("[" + panel.name + "]");
                 AppendTexts(panel, panel.name, sb);
