@@ -54,7 +54,7 @@ public class AnimationControl
     /// <summary>
     /// 从头播放片段，speed 为播放速度
     /// </summary>
-    public void Play(AnimationType animType, bool isLoop, float speed = 1f)
+    public void Play(AnimationType animType, bool isLoop, float speed)
     {
         string clipName = animType.ToString();
         AnimationClip clip = _anim.GetClip(clipName);

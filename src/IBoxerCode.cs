@@ -3,5 +3,4 @@
 /// </summary>
 public interface IBoxerCode
 {
-    int BoxerCode { get; }
 }

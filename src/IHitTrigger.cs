@@ -1,11 +1,6 @@
-using UnityEngine;
-
 /// <summary>
 /// 攻击判定（拳头），打开时才报告碰撞
 /// </summary>
 public interface IHitTrigger
 {
-    Transform Character { get; }
-
-    void SetVisble(bool b);
 }

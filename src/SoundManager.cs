@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// 声音开关与播放记录。这里不出声：开关打开时播放的名字记入 PlayedNames，
-/// 正在放的音乐记在 PlayingMusic；开关关着时什么也不播。
+/// 声音开关与播放记录。这里不出声：开关打开时播放的名字记入 PlayedNames；
+/// 开关关着时什么也不播。
 /// </summary>
 public class SoundManager
 {
@@ -10,7 +10,6 @@ public class SoundManager
     private static readonly object lylock = new object();
 
     private List<string> _playedNames = new List<string>();
-    private List<string> _playingMusic = new List<string>();
 
     public static SoundManager Instance
     {
@@ -59,17 +58,6 @@ public class SoundManager
         }
     }
 
-    /// <summary>
-    /// 正在播放的音乐
-    /// </summary>
-    public List<string> PlayingMusic
-    {
-        get
-        {
-            return _playingMusic;
-        }
-    }
-
     public void PlaySound(string name)
     {
         if (!SoundIsOn)
@@ -86,14 +74,10 @@ public class SoundManager
             return;
         }
         _playedNames.Add(name);
-        if (!_playingMusic.Contains(name))
-        {
-            _playingMusic.Add(name);
-        }
     }
 
+    //这里不出声，停止时无事可做
     public void StopMusic(string name)
     {
-        _playingMusic.Remove(name);
     }
 }

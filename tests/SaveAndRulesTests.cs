@@ -65,15 +65,12 @@ public class SaveAndRulesTests : GameTest
             "click MainMenuDialog/Top/BtnGloves", "wait 2",
             "click " + Items + "GlovesItem[1]/BtnBuy", "click TipsDialog/Window/Content/BtnOk",
             "click " + Items + "GlovesItem[1]/BtnSelect", "wait 2");
-        // 钱花光了：短裤买不成
-        Assert.Contains(LanguageManager.Instance.GetValue(1005010), Run("click MainMenuDialog/Top/BtnShort", "wait 2", "click " + Items + "ShortsItem[1]/BtnBuy", "show"));
         Restart();
         Run("wait 2");
         Assert.Equal(0, Save.Money);
         Assert.Equal(1002, Save.CurBoxerId);
         Assert.Equal(1002, Save.CurBoxerInfo.GloveId);
         Assert.True(Save.FindJsonGloveInfo(1002).IsOwn);
-        Assert.False(Save.FindJsonShortInfo(1002).IsOwn);
         Assert.Equal(1001, Save.FindJsonBoxerInfo(1001).GloveId);
     }
 

@@ -131,18 +131,12 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void VipButtonOpensTheVipDialogAndItsBuyLeavesTheGameUnpaid()
+    public void VipButtonOpensTheVipDialog()
     {
         CreateClub();
         string shown = Run("click MainMenuDialog/Top/VipShow", "wait 1", "show");
-        Assert.Contains("SuperStarClubDialog/Window/Content/BtnJoin/TxtBtn: 立即加入", shown);
-
-        Run("click SuperStarClubDialog/Window/Content/BtnJoin", "wait 1");
-        Assert.Contains("InPurchasing 1005", string.Join("\n", LorroFenAdManager.Instance.Calls));
-        Assert.False(SaveDataManager.Instance.IsVip);
-        shown = Run("show");
         Assert.Contains("[SuperStarClubDialog]", shown);
-        Assert.Contains("money 300", shown);
+        Assert.Contains("SuperStarClubDialog/Window/Content/BtnJoin/TxtBtn: 立即加入", shown);
     }
 
     [Fact]

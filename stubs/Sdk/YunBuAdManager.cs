@@ -7,7 +7,6 @@ public class YunBuAdManager
     //横幅位置（安卓 Gravity 值）
     public enum BannerPos
     {
-        TOP_CENTER = 49,
         BOTTOM_CENTER = 81
     }
 

@@ -1,23 +1,13 @@
 // Stand-in for Unity's legacy Animation: clips advance with scaled time and fire their AnimationEvents (no poses).
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-
     public sealed class AnimationEvent
     {
         public float time;
         public string functionName = "";
-        public string stringParameter = "";
         public int intParameter;
-        public float floatParameter;
-        public Object objectReferenceParameter;
-        public SendMessageOptions messageOptions = SendMessageOptions.RequireReceiver;
         public AnimationState animationState { get; internal set; }
     }
 
@@ -25,26 +15,17 @@ namespace UnityEngine
     {
         readonly List<AnimationEvent> _events = new List<AnimationEvent>();
         float _length = 1f;
-        public bool legacy = true;
-        public float frameRate = 60f;
-        public WrapMode wrapMode = WrapMode.Default;
 
         public AnimationClip() { }
         internal AnimationClip(string name, float length) { this.name = name; _length = length; }
 
         public float length { get { return _length; } }
-        public AnimationEvent[] events
-        {
-            get { return _events.ToArray(); }
-            set { _events.Clear(); if (value != null) _events.AddRange(value); }
-        }
         public void AddEvent(AnimationEvent evt) { _events.Add(evt); }
         internal List<AnimationEvent> EventList { get { return _events; } }
     }
 
     public sealed class AnimationState
     {
-        internal Animation _owner;
         internal bool _playing;
         internal bool _justStarted;
         internal int _session;
@@ -52,31 +33,13 @@ namespace UnityEngine
         public string name { get; set; }
         public float speed = 1f;
         public float time;
-        public float weight = 1f;
-        public int layer;
-        public bool enabled { get { return _playing; } set { _playing = value; } }
-        public WrapMode wrapMode = WrapMode.Default;
         public float length { get { return clip.length; } }
-        public float normalizedTime
-        {
-            get { return clip.length > 0f ? time / clip.length : 0f; }
-            set { time = value * clip.length; }
-        }
-        public float normalizedSpeed
-        {
-            get { return clip.length > 0f ? speed / clip.length : 0f; }
-            set { speed = value * clip.length; }
-        }
-        internal WrapMode Wrap { get { return wrapMode != WrapMode.Default ? wrapMode : clip.wrapMode; } }
     }
 
-    public sealed class Animation : Behaviour, IEnumerable
+    public sealed class Animation : Behaviour
     {
         [SerializeField] List<AnimationClip> _clips = new List<AnimationClip>();
         [SerializeField] List<string> _clipNames = new List<string>();
-        public AnimationClip clip;
-        public bool playAutomatically = true;
-        public WrapMode wrapMode = WrapMode.Default;
         readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
 
         #region Clips
@@ -86,13 +49,6 @@ namespace UnityEngine
             if (i >= 0) { _clips[i] = clip; _states.Remove(newName); }
             else { _clips.Add(clip); _clipNames.Add(newName); }
         }
-        public void RemoveClip(string clipName)
-        {
-            int i = _clipNames.IndexOf(clipName);
-            if (i < 0) return;
-            _clips.RemoveAt(i); _clipNames.RemoveAt(i); _states.Remove(clipName);
-        }
-        public int GetClipCount() { return _clips.Count; }
 
         // 占位对象上缺的片段补一个 1 秒的空片段
         public AnimationClip GetClip(string name)
@@ -115,22 +71,13 @@ namespace UnityEngine
             if (_states.TryGetValue(name, out var s)) return s;
             AnimationClip c = GetClip(name);
             if (c == null) return null;
-            s = new AnimationState { _owner = this, clip = c, name = name, wrapMode = wrapMode };
+            s = new AnimationState { clip = c, name = name };
             _states[name] = s;
             return s;
-        }
-        public IEnumerator GetEnumerator()
-        {
-            var list = new List<AnimationState>();
-            foreach (string n in _clipNames) list.Add(GetState(n));
-            return list.GetEnumerator();
         }
         #endregion
 
         #region Play / Stop
-        public bool Play() { return clip != null && Play(NameOf(clip)); }
-        public bool Play(PlayMode mode) { return Play(); }
-        public bool Play(string animation, PlayMode mode) { return Play(animation); }
         public bool Play(string animation)
         {
             AnimationState s = GetState(animation);
@@ -147,27 +94,11 @@ namespace UnityEngine
             }
             return true;
         }
-        public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation); }
 
         public void Stop() { foreach (var s in _states.Values) StopState(s); }
         public void Stop(string name) { if (_states.TryGetValue(name, out var s)) StopState(s); }
         void StopState(AnimationState s) { s._playing = false; s.time = 0f; s._session++; }
-        public void Rewind() { foreach (var s in _states.Values) s.time = 0f; }
-        public void Rewind(string name) { if (_states.TryGetValue(name, out var s)) s.time = 0f; }
-        public void Sample() { }
-
-        public bool isPlaying { get { foreach (var s in _states.Values) if (s._playing) return true; return false; } }
         public bool IsPlaying(string name) { return _states.TryGetValue(name, out var s) && s._playing; }
-
-        string NameOf(AnimationClip c)
-        {
-            int i = _clips.IndexOf(c);
-            if (i >= 0) return _clipNames[i];
-            AddClip(c, c.name);
-            return c.name;
-        }
         #endregion
 
         #region Playback (called once a frame by the loop)
@@ -181,35 +112,15 @@ namespace UnityEngine
                 bool inclusiveStart = s._justStarted;
                 s._justStarted = false;
                 var fire = new List<AnimationEvent>();
-                WrapMode wrap = s.Wrap;
-                bool loop = wrap == WrapMode.Loop || wrap == WrapMode.PingPong;
                 if (s.speed >= 0f)
                 {
-                    if (loop && len > 0f && to >= len)
-                    {
-                        Collect(s.clip, from, len, inclusiveStart, fire);
-                        to -= len * (float)Math.Floor(to / len);
-                        Collect(s.clip, 0f, to, true, fire);
-                    }
-                    else
-                    {
-                        if (to >= len) { to = len; if (wrap != WrapMode.ClampForever) s._playing = false; }
-                        Collect(s.clip, from, to, inclusiveStart, fire);
-                    }
+                    if (to >= len) { to = len; s._playing = false; }
+                    Collect(s.clip, from, to, inclusiveStart, fire);
                 }
                 else
                 {
-                    if (loop && len > 0f && to <= 0f)
-                    {
-                        CollectBack(s.clip, 0f, from, inclusiveStart, fire);
-                        to += len * (float)Math.Ceiling(-to / len);
-                        CollectBack(s.clip, to, len, true, fire);
-                    }
-                    else
-                    {
-                        if (to <= 0f) { to = 0f; if (wrap != WrapMode.ClampForever) s._playing = false; }
-                        CollectBack(s.clip, to, from, inclusiveStart, fire);
-                    }
+                    if (to <= 0f) { to = 0f; s._playing = false; }
+                    CollectBack(s.clip, to, from, inclusiveStart, fire);
                 }
                 s.time = to;
                 int session = s._session;
@@ -242,7 +153,7 @@ namespace UnityEngine
             bool received = false;
             foreach (var c in gameObject._components.ToArray())
                 if (c is MonoBehaviour && !c._destroyed && Messages.Send(c, ev.functionName, ev)) received = true;
-            if (!received && ev.messageOptions == SendMessageOptions.RequireReceiver)
+            if (!received)
                 Debug.LogError("AnimationEvent '" + ev.functionName + "' on animation '" + ev.animationState?.name + "' has no receiver!");
         }
         #endregion

@@ -11,8 +11,6 @@ namespace UnityEngine
         class Data
         {
             public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
-            public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
         }
 
         const string FILE_NAME = "PlayerPrefs.json";
@@ -37,22 +35,8 @@ namespace UnityEngine
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Current.Ints.TryGetValue(key, out int v) ? v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Current.Floats.TryGetValue(key, out float v) ? v : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Current.Strings.TryGetValue(key, out string v) ? v : defaultValue; }
 
-        public static void SetInt(string key, int value) { Remove(key); Current.Ints[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { Remove(key); Current.Floats[key] = value; Save(); }
-        public static void SetString(string key, string value) { Remove(key); Current.Strings[key] = value; Save(); }
-
-        public static bool HasKey(string key)
-        {
-            Data d = Current;
-            return d.Ints.ContainsKey(key) || d.Floats.ContainsKey(key) || d.Strings.ContainsKey(key);
-        }
-        public static void DeleteKey(string key) { Remove(key); Save(); }
-        public static void DeleteAll() { Data d = Current; d.Ints.Clear(); d.Floats.Clear(); d.Strings.Clear(); Save(); }
+        public static void SetInt(string key, int value) { Current.Ints[key] = value; Save(); }
 
         // 每次修改都写盘（相当于 Unity 在正常退出时保存）
         public static void Save()
@@ -62,11 +46,8 @@ namespace UnityEngine
             File.WriteAllText(Path.Combine(_dir, FILE_NAME), JsonSerializer.Serialize(d, new JsonSerializerOptions { WriteIndented = true }));
         }
 
-        static void Remove(string key) { Data d = Current; d.Ints.Remove(key); d.Floats.Remove(key); d.Strings.Remove(key); }
         internal static void ClearCache() { _data = null; _dir = null; }
     }
-
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
     public static class Application
     {
@@ -81,24 +62,13 @@ namespace UnityEngine
             return d;
         }
         public static string version { get { return "1.0"; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isEditor { get { return false; } }
-        public static void Quit() { EngineLoop.QuitRequested = true; }
-        public static void OpenURL(string url) { EngineLoop.OpenedUrls.Add(url); }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogError(object message) { Error(message?.ToString()); }
-        public static void LogError(object message, Object context) { Error(message?.ToString()); }
-        public static void LogErrorFormat(string format, params object[] args) { Error(string.Format(format, args)); }
         public static void LogException(Exception exception) { Error(exception.ToString()); }
 
         static void Error(string text) { EngineLoop.Errors.Add(text); Write("Error: ", text); }

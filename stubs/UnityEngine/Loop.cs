@@ -22,10 +22,6 @@ namespace UnityEngine
 
         /// <summary>Debug.LogError texts and exceptions thrown by game messages, in order.</summary>
         public static readonly List<string> Errors = new List<string>();
-        /// <summary>Set by Application.Quit.</summary>
-        public static bool QuitRequested;
-        /// <summary>URLs passed to Application.OpenURL.</summary>
-        public static readonly List<string> OpenedUrls = new List<string>();
 
         /// <summary>Live root objects in creation order.</summary>
         public static List<GameObject> Roots
@@ -82,7 +78,7 @@ namespace UnityEngine
             Resources.ClearCache();
             EventSystem.ClearAll();
             AndroidJavaObject.Calls.Clear();
-            Errors.Clear(); OpenedUrls.Clear(); QuitRequested = false;
+            Errors.Clear();
         }
 
         public static void RegisterScene(int index, Action build) { _builders[index] = build; }
@@ -158,14 +154,13 @@ namespace UnityEngine
         /// <summary>
         /// A physics contact: OnTriggerEnter(other's collider) to the scripts on `trigger`, and, as Unity does,
         /// OnTriggerEnter(trigger's collider) to the scripts on `other`. Nothing happens when either object is
-        /// inactive or either collider is disabled. A missing collider is added.
+        /// inactive. A missing collider is added.
         /// </summary>
         public static bool Touch(GameObject trigger, GameObject other)
         {
             if (trigger == null || other == null || !trigger.activeInHierarchy || !other.activeInHierarchy) return false;
             Collider a = (Collider)trigger.GetComponentRaw(typeof(Collider)) ?? trigger.AddComponent<BoxCollider>();
             Collider b = (Collider)other.GetComponentRaw(typeof(Collider)) ?? other.AddComponent<BoxCollider>();
-            if (!a.enabled || !b.enabled) return false;
             foreach (var c in trigger._components.ToArray()) if (c is MonoBehaviour && !c._destroyed) Messages.Send(c, "OnTriggerEnter", b);
             foreach (var c in other._components.ToArray()) if (c is MonoBehaviour && !c._destroyed) Messages.Send(c, "OnTriggerEnter", a);
             return true;
@@ -188,8 +183,7 @@ namespace UnityEngine
             {
                 var cg = (CanvasGroup)t.gameObject.GetComponentRaw(typeof(CanvasGroup));
                 if (cg == null || !cg.enabled) continue;
-                if (!cg.blocksRaycasts || !cg.interactable) return false;
-                if (cg.ignoreParentGroups) break;
+                if (!cg.blocksRaycasts) return false;
             }
             try { button.Press(); }
             catch (Exception e) { Debug.LogException(e); }
@@ -199,7 +193,6 @@ namespace UnityEngine
 
         #region Internals used by the stand-in
         internal static void AddObject(GameObject go) { _objects.Add(go); }
-        internal static IEnumerable<GameObject> AllObjects() { return _objects.Where(g => !g._destroyed).ToList(); }
         internal static int RootIndex(GameObject go) { return Roots.IndexOf(go); }
         internal static void Track(Component c)
         {
@@ -303,22 +296,17 @@ namespace UnityEngine
         public static float deltaTime { get { return _inFixed ? fixedDeltaTime : _dt; } }
         public static float unscaledDeltaTime { get { return _udt; } }
         public static float time { get { return _inFixed ? (float)_fixedTime : (float)_time; } }
-        public static float fixedTime { get { return (float)_fixedTime; } }
-        public static float unscaledTime { get { return (float)_unscaledTime; } }
-        public static float realtimeSinceStartup { get { return (float)_unscaledTime; } }
-        public static int frameCount { get; private set; }
         public static float timeScale { get { return _timeScale; } set { _timeScale = value < 0f ? 0f : value; } }
 
         internal static void Advance(float dt)
         {
             _udt = dt; _dt = dt * _timeScale;
             _unscaledTime += dt; _time += _dt;
-            frameCount++;
         }
         internal static void ResetClock()
         {
             _time = _unscaledTime = _fixedTime = 0; _dt = _udt = 0f; _inFixed = false;
-            _timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0;
+            _timeScale = 1f; fixedDeltaTime = 0.02f;
         }
     }
 
@@ -328,14 +316,8 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> _autoRelease = new HashSet<KeyCode>();
         static readonly List<(KeyCode key, bool press, bool oneFrame)> _queue = new List<(KeyCode, bool, bool)>();
 
-        public static bool GetKey(KeyCode key) { return _held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return _down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return _up.Contains(key); }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static bool anyKey { get { return _held.Count > 0; } }
-        public static bool anyKeyDown { get { return _down.Count > 0; } }
 
         internal static void Queue(KeyCode key, bool press, bool oneFrame) { _queue.Add((key, press, oneFrame)); }
         internal static void BeginFrame()
@@ -359,10 +341,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        Mouse0 = 323, Mouse1, Mouse2
+        Escape = 27, Space = 32,
+        A = 97, D = 100, E, I = 105, J, K, L, O = 111, P, Q, R, S, T, U, W = 119, X, Y
     }
 }

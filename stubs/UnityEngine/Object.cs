@@ -33,9 +33,7 @@ namespace UnityEngine
         #region Instantiate / Destroy
         public static T Instantiate<T>(T original) where T : Object { return (T)Copy(original, null, false, null, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Copy(original, parent, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Copy(original, parent, worldPositionStays, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Copy(original, null, false, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Copy(original, parent, false, position, rotation); }
 
         static Object Copy(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
         {
@@ -68,34 +66,12 @@ namespace UnityEngine
             if (obj == null) return;
             EngineLoop.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj) { if (obj != null) EngineLoop.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go == null) return;
             go.transform.root.gameObject._keep = true;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (var go in EngineLoop.AllObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (go is T tg) return tg;
-                foreach (var c in go._components) if (c is T tc && !c._destroyed) return tc;
-            }
-            return null;
-        }
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var list = new List<T>();
-            foreach (var go in EngineLoop.AllObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                foreach (var c in go._components) if (c is T tc && !c._destroyed) list.Add(tc);
-            }
-            return list.ToArray();
         }
         #endregion
     }
@@ -109,16 +85,8 @@ namespace UnityEngine
         internal bool _placeholder;   // 占位预制体及其复制品
         internal bool isAsset;        // 预制体模板，不在场景中
         internal bool _registered;
-        internal bool _pendingDestroy;
-        public string tag = "Untagged";
-        public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool asset, bool register = true)
         {
@@ -150,8 +118,6 @@ namespace UnityEngine
                 return p == null ? !isAsset : p.gameObject.activeInHierarchy;
             }
         }
-        public bool isStatic { get; set; }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -190,8 +156,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type need in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (need != null && GetComponentRaw(need) == null) AddComponent(need);
+                if (GetComponentRaw(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             if (typeof(Transform).IsAssignableFrom(type))
             {
                 if (type == typeof(RectTransform)) _transform._isRect = true;
@@ -233,60 +198,15 @@ namespace UnityEngine
             component = (T)(object)GetComponentRaw(typeof(T));
             return component != null;
         }
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (var c in _components) if (!c._destroyed && c is T t) list.Add(t);
-            return list.ToArray();
-        }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            var all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            var list = new List<T>();
-            Collect(_transform, includeInactive, list);
-            return list.ToArray();
-        }
-        static void Collect<T>(Transform t, bool includeInactive, List<T> list)
-        {
-            if (!includeInactive && !t.gameObject.activeInHierarchy && !t.gameObject.isAsset) return;
-            foreach (var c in t.gameObject._components) if (!c._destroyed && c is T x) list.Add(x);
-            foreach (var ch in t._children) Collect(ch, includeInactive, list);
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = _transform; t != null; t = t._parent)
-                foreach (var c in t.gameObject._components) if (!c._destroyed && c is T x) return x;
-            return default(T);
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (var c in _components.ToArray()) if (c is MonoBehaviour) Messages.Send(c, methodName, value);
-        }
         #endregion
-
-        public static GameObject Find(string name)
-        {
-            foreach (var go in EngineLoop.AllObjects())
-                if (go.activeInHierarchy && go.name == name) return go;
-            return null;
-        }
 
         internal GameObject CloneTree(Dictionary<Object, Object> map)
         {
             var copy = new GameObject(name, false, false);
-            copy.tag = tag; copy.layer = layer; copy._activeSelf = _activeSelf; copy._placeholder = _placeholder;
+            copy._activeSelf = _activeSelf; copy._placeholder = _placeholder;
             map[this] = copy;
             RectTransform srt = _transform, ct = copy._transform;
             ct._isRect = srt._isRect; ct.sizeDelta = srt.sizeDelta;
-            ct.anchorMin = srt.anchorMin; ct.anchorMax = srt.anchorMax; ct.pivot = srt.pivot;
             ct._localPosition = _transform._localPosition; ct._localRotation = _transform._localRotation; ct._localScale = _transform._localScale;
             map[_transform] = ct;
             foreach (var c in _components)
@@ -313,22 +233,11 @@ namespace UnityEngine
         internal bool _awoken;
         public GameObject gameObject { get { return _gameObject; } }
         public Transform transform { get { return _gameObject?._transform; } }
-        public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
         internal override string GetName() { return _gameObject != null ? _gameObject.name : base.GetName(); }
         internal override void SetName(string value) { if (_gameObject != null) _gameObject.name = value; else base.SetName(value); }
-        public bool CompareTag(string t) { return _gameObject.tag == t; }
 
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
         public bool TryGetComponent<T>(out T component) { return _gameObject.TryGetComponent(out component); }
-        public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 
         // 占位对象补出组件后，接上该组件在 Unity 默认预制里的子对象
         internal virtual void OnAddedToPlaceholder() { }
@@ -389,8 +298,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool _started;
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     // 按名字找消息方法（可为私有），按类型缓存
@@ -434,13 +341,7 @@ namespace UnityEngine
         {
             if (value == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
             if (t.IsInstanceOfType(value)) return value;
-            if (value is AnimationEvent ev)
-            {
-                if (t == typeof(int)) return ev.intParameter;
-                if (t == typeof(float)) return ev.floatParameter;
-                if (t == typeof(string)) return ev.stringParameter;
-                if (typeof(Object).IsAssignableFrom(t)) return t.IsInstanceOfType(ev.objectReferenceParameter) ? ev.objectReferenceParameter : null;
-            }
+            if (value is AnimationEvent ev && t == typeof(int)) return ev.intParameter;
             try { return Convert.ChangeType(value, t); } catch { return t.IsValueType ? Activator.CreateInstance(t) : null; }
         }
     }

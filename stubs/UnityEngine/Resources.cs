@@ -12,7 +12,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> _cache = new Dictionary<string, Object>();
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (typeof(TextAsset).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(Object))
@@ -54,15 +53,12 @@ namespace UnityEngine
             int i = path.LastIndexOf('/');
             return i >= 0 ? path.Substring(i + 1) : path;
         }
-        public static void UnloadUnusedAssets() { }
         internal static void ClearCache() { _cache.Clear(); }
     }
 
     public class TextAsset : Object
     {
         readonly byte[] _bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { _bytes = bytes; }
         public string text
         {
@@ -72,65 +68,34 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(_bytes, skip, _bytes.Length - skip);
             }
         }
-        public byte[] bytes { get { return (byte[])_bytes.Clone(); } }
         public override string ToString() { return text; }
     }
 
-    public class Texture : Object
-    {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture : Object { }
 
     public sealed class Sprite : Object
     {
-        public Sprite() { }
-        internal Sprite(string path) { assetPath = path; name = Resources.LastPart(path); }
-        /// <summary>Stand-in only: the Resources path the sprite was loaded from.</summary>
-        public string assetPath { get; private set; }
-        public Texture2D texture { get { return null; } }
-        public Rect rect { get { return new Rect(0f, 0f, 0f, 0f); } }
+        internal Sprite(string path) { name = Resources.LastPart(path); }
     }
 
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, DefaultHDR = 9 }
-    public enum RenderTextureReadWrite { Default = 0, Linear = 1, sRGB = 2 }
+    public enum RenderTextureFormat { Default = 7 }
+    public enum RenderTextureReadWrite { Default = 0 }
 
     public class RenderTexture : Texture
     {
-        public int depth;
-        public RenderTextureFormat format;
-        public RenderTextureReadWrite readWrite;
-        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default, RenderTextureReadWrite.Default) { }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth, format, RenderTextureReadWrite.Default) { }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite)
-        {
-            this.width = width; this.height = height; this.depth = depth; this.format = format; this.readWrite = readWrite;
-        }
-        public bool Create() { return true; }
-        public void Release() { }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite) { }
     }
 
     public sealed class Camera : Behaviour
     {
         public RenderTexture targetTexture;
         public int cullingMask = -1;
-        public float fieldOfView = 60f;
-        public float depth;
-        public bool orthographic;
-        public float orthographicSize = 5f;
     }
 
     public sealed class CanvasGroup : Behaviour
     {
         [SerializeField] float _alpha = 1f;
-        public bool interactable = true;
         public bool blocksRaycasts = true;
-        public bool ignoreParentGroups;
         public float alpha { get { return _alpha; } set { _alpha = Mathf.Clamp01(value); } }
     }
 

@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.SceneManagement: scenes are built by builders the host registers (EngineLoop.RegisterScene).
-using System;
 
 namespace UnityEngine.SceneManagement
 {
@@ -7,8 +6,6 @@ namespace UnityEngine.SceneManagement
     {
         internal int _index;
         public int buildIndex { get { return _index; } }
-        public bool isLoaded { get { return _index >= 0; } }
-        public bool IsValid() { return _index >= 0; }
     }
 
     public static class SceneManager
@@ -22,24 +19,15 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal readonly int _sceneIndex;
         internal int _stage;
         internal AsyncOperation(int sceneIndex) { _sceneIndex = sceneIndex; allowSceneActivation = true; }
 
         public float progress { get; internal set; }
-        public bool isDone { get; private set; }
         public bool allowSceneActivation { get; set; }
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
 
-        internal void Finish()
-        {
-            progress = 1f; isDone = true;
-            completed?.Invoke(this);
-        }
+        internal void Finish() { progress = 1f; }
     }
-
-    public class YieldInstruction { }
 }
