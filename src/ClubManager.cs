@@ -55,7 +55,7 @@ public class ClubManager
     public void AddClubExp(ref int exp, ref int lv, int score)
     {
         exp += score;
-        int maxLv = GetMaxClubLv();
+        int maxLv = SaveDataManager.Instance.MaxClubLv;
         while (lv < maxLv && exp >= GetUpLvExp(lv))
         {
             exp -= GetUpLvExp(lv);
@@ -100,20 +100,6 @@ public class ClubManager
     private float WinExpectation(int scoreA, int scoreB)
     {
         return 1f / (1f + (float)Math.Pow(10, (scoreB - scoreA) / SCORE_SCALE));
-    }
-
-    private int GetMaxClubLv()
-    {
-        int maxLv = 0;
-        List<ClubExpContent> list = ContentManager.Instance.DataToList(ContentManager.Instance.DicClubExpContents);
-        for (int i = 0; i < list.Count; i++)
-        {
-            if (list[i].Level > maxLv)
-            {
-                maxLv = list[i].Level;
-            }
-        }
-        return maxLv;
     }
 
     private int GetUpLvExp(int lv)
