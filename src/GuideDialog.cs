@@ -41,8 +41,7 @@ public class GuideDialog : BaseDialog<GuideDialog>
     /// </summary>
     public void StartGuideStartCompetition()
     {
-        Show();
-        SetHierarchy(true);
+        Show(true);
     }
 
     /// <summary>

@@ -28,8 +28,7 @@ public class InformDialog : BaseDialog<InformDialog>
     /// </summary>
     public void ShowInform(string des)
     {
-        Show();
-        SetHierarchy(true);
+        Show(true);
         _txtDes.text = des;
     }
 

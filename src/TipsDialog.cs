@@ -102,8 +102,7 @@ public class TipsDialog : BaseDialog<TipsDialog>
     /// </summary>
     private void ShowTips(string des, string iconPath, int btnOkTextId, OnClickHandle onBtnOkHandle, OnClickHandle onCloseHandle)
     {
-        Show();
-        SetHierarchy(true);
+        Show(true);
         _txtTitle.text = LanguageManager.Instance.GetValue(1005001);
         _txtDes.text = des;
         _txtBtnOk.text = LanguageManager.Instance.GetValue(btnOkTextId);
