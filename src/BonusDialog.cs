@@ -71,6 +71,7 @@ public class BonusDialog : BaseDialog<BonusDialog> {
 		// the ad switch.
 		if(PlayerDataManager.Instance.HaveVideoAdAwardDouble && YunBuAdManager.Instance.CanShowSwich("incentive_ad")){
 			_btnWathchAdDouble.gameObject.SetActive(true);
+			_btnWathchAdDouble.interactable = true;
 		} else {
 			_btnWathchAdDouble.gameObject.SetActive(false);
 		}

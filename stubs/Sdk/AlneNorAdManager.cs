@@ -34,6 +34,7 @@ public class AlneNorAdManager
     public void PlayVideo(int num, string page, Action<int> onFinish)
     {
         Calls.Add("PlayVideo " + num + " " + page);
+        UnityEngine.Debug.Log("AlneNorAdManager " + Calls[Calls.Count - 1]);
         if (SdkSettings.VideoReady && onFinish != null)
         {
             onFinish(1);

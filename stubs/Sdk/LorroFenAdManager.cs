@@ -33,6 +33,7 @@ public class LorroFenAdManager
     private void Record(string call)
     {
         Calls.Add(call);
+        UnityEngine.Debug.Log("LorroFenAdManager " + call);
     }
 
     #region 开关与视频

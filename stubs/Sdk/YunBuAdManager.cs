@@ -32,6 +32,7 @@ public class YunBuAdManager
     private void Record(string call)
     {
         Calls.Add(call);
+        UnityEngine.Debug.Log("YunBuAdManager " + call);
     }
 
     public bool CanShowSwich(string key)
