@@ -162,6 +162,7 @@ public class CompetitionManager : MonoBehaviour
     {
         _blueState.GetComponent<PlayerControl>().enabled = b;
         _redState.GetComponent<Player2Control>().enabled = b;
+        _redState.GetComponent<EnemyAiControl>().enabled = b;
     }
     #endregion
 

@@ -79,11 +79,12 @@ public class FightSceneStart : MonoBehaviour
             blueContent.Speed + glove.Speed + shortContent.Speed);
         blueGo.AddComponent<PlayerControl>();
 
-        //红方：存档里的敌人
+        //红方：存档里的敌人，由存档选定等级的AI操作（第二套按键仍可用）
         BoxerContent redContent = cm.FindContent<BoxerContent>(save.CurEnemyBoxerId, cm.DicBoxerContents);
         GameObject redGo = CreateBoxer("RedBoxer", save.CurEnemyBoxerId, save.CurEnemyGloveId, save.CurEnemyShortId, RedPos);
         BoxerState redState = InitBoxer(redGo, DamageDeciderManager.RED_BOXER_CODE, save.EnemyVit, save.EnemyStr, save.EnemySta, save.EnemySpe);
         redGo.AddComponent<Player2Control>();
+        redGo.AddComponent<EnemyAiControl>();
 
         blueGo.SetActive(true);
         redGo.SetActive(true);

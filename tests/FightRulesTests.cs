@@ -10,6 +10,7 @@ public class FightRulesTests : FightTest
     public void HeldGuardTakesLessAndScoresNothingWhileADodgeTakesNone()
     {
         CreateClub();
+        QuietEnemyAi();
         StartGuideMatch();
         BoxerState blue = Boxer("BlueBoxer");
         Punch("U", "RedBoxer", "BlueBoxer");
@@ -33,9 +34,25 @@ public class FightRulesTests : FightTest
     }
 
     [Fact]
+    public void EnemyAiGuardsWithItsChanceWhileTheBluePunchLastsThenOpensUp()
+    {
+        CreateClub();
+        QuietEnemyAi();
+        UtilsTools.FindEnemyAiContent((int)UtilsTools.EnemyAiIdGlobal.GUIDE).GuardChance = 100;
+        StartGuideMatch();
+        BoxerAnimInFight red = Boxer("RedBoxer").GetComponent<BoxerAnimInFight>();
+        Run("key Q", "wait 0.3");
+        Assert.Equal(MontionState.Guard, red.CurMontionState);
+
+        Run("wait 1.2");
+        Assert.Equal(MontionState.Idle, red.CurMontionState);
+    }
+
+    [Fact]
     public void PlayerKnockedOutInAMatchIsOfferedARevivalOnceThenLoses()
     {
         CreateClub();
+        QuietEnemyAi();
         StartMatch();
         BoxerState blue = Boxer("BlueBoxer");
         KnockOut("U", "RedBoxer", "BlueBoxer");
@@ -58,6 +75,7 @@ public class FightRulesTests : FightTest
     public void AfterTheLastRoundThePointsDecide()
     {
         CreateClub();
+        QuietEnemyAi();
         StartMatch();
         int score = Save.CurClubScore;
         Punch();

@@ -44,6 +44,18 @@ public abstract class FightTest : GameTest
         }
     }
 
+    /// <summary>
+    /// The enemy's AI neither punches nor guards, so the red boxer moves only on the second layout's keys.
+    /// </summary>
+    protected static void QuietEnemyAi()
+    {
+        foreach (EnemyAiContent ai in ContentManager.Instance.DicEnemyAiContents.Values)
+        {
+            ai.PunchInterval = float.MaxValue;
+            ai.GuardChance = 0;
+        }
+    }
+
     protected static BoxerState Boxer(string name)
     {
         BoxerState state;
@@ -99,6 +111,7 @@ public class FightTests : FightTest
     public void LeftCrossCountsAsAPunchAndOnlyItsOpenFistTakesHpOnceWithTheBarFollowing()
     {
         CreateClub();
+        QuietEnemyAi();
         StartGuideMatch();
         BoxerState red = Boxer("RedBoxer");
         Run("touch BlueBoxer/HitBox_LeftHand RedBoxer/HitBox_Head");
@@ -119,6 +132,7 @@ public class FightTests : FightTest
     public void GuideMatchWonByKnockoutPaysTheBonusOnceRaisesTheClubAndCompletesTheGuide()
     {
         CreateClub();
+        QuietEnemyAi();
         StartGuideMatch();
         int score = Save.CurClubScore;
         int money = Save.Money;
@@ -144,6 +158,25 @@ public class FightTests : FightTest
         Assert.Contains("[MainMenuDialog]", shown);
         Assert.Contains("money " + (money + 2 * win), shown);
         Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void EnemyAiPunchesInRoundOneWithNoKeyPressedAndStopsWhilePausedOrOfferingMoreTime()
+    {
+        CreateClub();
+        StartMatch();
+        Run("wait 10");
+        int punches = Total(DamageDeciderManager.RED_BOXER_CODE).PunchCount;
+        Assert.True(punches > 0);
+
+        Run("click BattleDialog/Btn_Pause", "wait 10");
+        Assert.Equal(punches, Total(DamageDeciderManager.RED_BOXER_CODE).PunchCount);
+
+        Run("click PauseDialog/BtnClose", "wait 52");
+        Assert.True(AddTimeDialog.Instance.IsVisble);
+        punches = Total(DamageDeciderManager.RED_BOXER_CODE).PunchCount;
+        Run("wait 10");
+        Assert.Equal(punches, Total(DamageDeciderManager.RED_BOXER_CODE).PunchCount);
     }
 
     [Fact]
@@ -201,6 +234,7 @@ public class FightTests : FightTest
     public void PracticeFightsWithoutAClockAndSettlesNothing()
     {
         CreateClub();
+        QuietEnemyAi();
         string before = Run("show");
         Run("click MainMenuDialog/BattleSubDialog/BtnPractice", "wait 3");
         Assert.Equal(CompetitionType.Practice, Fight.CompetionType);
