@@ -14,6 +14,7 @@ public class EnemyAiControl : MonoBehaviour {
 
     private InputCommond _inputCommond;
     private EnemyAiContent _aiContent;
+    private BoxerAnimInFight _blueAnim;
     private float _punchCountDown;
     private bool _isBluePunching;
     private bool _isGuarding;
@@ -24,9 +25,14 @@ public class EnemyAiControl : MonoBehaviour {
         _punchCountDown = _aiContent.PunchInterval;
     }
 
+    private void Start() {
+        // 蓝方在比赛开始（StartCompetition）时才绑定
+        _blueAnim = CompetitionManager.Instance.BlueState.GetComponent<BoxerAnimInFight>();
+    }
+
     // Update is called once per frame
     void Update () {
-        MontionState blueState = CompetitionManager.Instance.BlueState.GetComponent<BoxerAnimInFight>().CurMontionState;
+        MontionState blueState = _blueAnim.CurMontionState;
         bool isBluePunching = blueState == MontionState.Attack || blueState == MontionState.CloseFist;
         // 对方开始出拳时按概率防御，那一拳结束后收起防御
         if (isBluePunching && !_isBluePunching) {
