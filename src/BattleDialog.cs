@@ -109,7 +109,7 @@ public class BattleDialog : BaseDialog<BattleDialog> {
         _anim = PanelTran.GetComponent<Animation>();
 
 		_btnPause.onClick.AddListener(() => OnBtnClick(_btnPause));
-		_btnPause.onClick.AddListener(() => OnBtnClick(_btnAlieve));
+		_btnAlieve.onClick.AddListener(() => OnBtnClick(_btnAlieve));
 	}
 
 	public override void CanvasShowLogic() {

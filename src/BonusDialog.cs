@@ -126,11 +126,9 @@ public class BonusDialog : BaseDialog<BonusDialog> {
 		// OK and close behave the same: both play the out animation and run the OK handler.
 		if(btn == _btnOk) {
 			Debug.Log("@@@btn ok");
-			UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
 			PlayAnimOut();
 			InvokeOnBtnOkClickHandle();
 		} else if(btn == _btnClose) {
-			UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
 			PlayAnimOut();
 			InvokeOnBtnOkClickHandle();
 		} else if(btn == _btnWathchAdDouble) {

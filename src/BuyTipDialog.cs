@@ -29,6 +29,7 @@ public class BuyTipDiaLog :BaseDialog<BuyTipDiaLog>
 	void OnBtnClick(Button btn) {
 		if (btn == _ButtonClose) {
 			UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
+			Hide();
 		}
 	}
 

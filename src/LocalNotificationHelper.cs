@@ -12,7 +12,7 @@ public class LocalNotificationHelper
 
     public static void ShowNotificationDelay(string titile, string content, int delay)
     {
-        AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
+        using AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
         if (jo != null)
         {
             // Each notification takes the next id from the counter stored in PlayerPrefs. A
@@ -29,7 +29,7 @@ public class LocalNotificationHelper
 
         int id = PlayerPrefs.GetInt("notifictionId"); //id从0开始
         id++;
-        AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
+        using AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
         if (jo != null)
         {
             jo.CallStatic("ShowNotificationSpecialTime", id, string.Empty, titile, content,
@@ -44,7 +44,7 @@ public class LocalNotificationHelper
     public static void ShowNotificationRepeated(string titile, string content, int firstHour, int firstMinite, int firstSeconds, int intervalSeconds)
     {
 
-        AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
+        using AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
         if (jo != null)
         {
             int id = PlayerPrefs.GetInt("notifictionId"); //id从0开始
@@ -57,7 +57,7 @@ public class LocalNotificationHelper
 
     public static void SetNotificationOpenTips()
     {
-        AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
+        using AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
         string tip = "通知栏没有打开，请去设置页面设置";
         if (jo != null)
         {
@@ -67,7 +67,7 @@ public class LocalNotificationHelper
 
     public static void ClearNotification()
     {
-        AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
+        using AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
         if (jo != null)
         {
             jo.CallStatic("ClearNotification");
@@ -93,7 +93,7 @@ public class LocalNotificationHelper
 
     public static void CancelSetNotification(int id)
     {
-        AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
+        using AndroidJavaObject jo = new AndroidJavaObject("com.WeldaTra.AndroidPlugin.NotificationHelper");
         if (jo != null)
         {
             jo.CallStatic("CancelNotification", id);

@@ -453,6 +453,8 @@ public class MainMenuDialog : BaseDialog<MainMenuDialog> {
     {
         SetSubDialogBlockingVisble(true);
         _anim.Play(ANIM_NAME_SHOP_OUT);
+        _animLoadingBoxerTips.gameObject.SetActive(false);
+        SetLoadingBoxerTipsPos(_posLoadingBoxerTipsMain);
         _cameraMaineMenu.PlayBackOriginalViewAnim();
     }
 
@@ -461,6 +463,7 @@ public class MainMenuDialog : BaseDialog<MainMenuDialog> {
         SetSubDialogBlockingVisble(false);
         PlayCompetitionAnim();
         HideShopDialog();
+        if (isShowLoadingBoxerTips) _animLoadingBoxerTips.gameObject.SetActive(true);
     }
 
     /// <summary>

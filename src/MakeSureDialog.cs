@@ -70,16 +70,15 @@ public class MakeSureDialog : BaseDialog<MakeSureDialog>
     private void OnBtnYesClick()
     {
         UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
-        // A null handler is allowed; the button then only closes the box.
-        if (_onBtnYesHandle != null) _onBtnYesHandle();
-        // Hide runs after the handler, so a handler that opens the box again with new texts gets
-        // hidden right away.
+        // Hide runs before the handler, so a handler that opens the box again with new texts keeps
+        // it shown. A null handler is allowed; the button then only closes the box.
         Hide();
+        if (_onBtnYesHandle != null) _onBtnYesHandle();
     }
     private void OnBtnNoClick()
     {
         UISounds.Instance.PlaySound(UISounds.UISoundType.BtnClick);
-        if (_onBtnNoHandle != null) _onBtnNoHandle();
         Hide();
+        if (_onBtnNoHandle != null) _onBtnNoHandle();
     }
 }

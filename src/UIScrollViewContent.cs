@@ -260,9 +260,8 @@ public class UIScrollViewContent : MonoBehaviour, IBeginDragHandler, IDragHandle
                 _gridLayoutGroup.padding.right = _paddingRight - spaceCount * _cellWidth;
                 break;
             case ScrollMode.Vertical:
-                // The vertical branch steps by cell width, not cell height.
-                _gridLayoutGroup.padding.top = _offsetTop + spaceCount * _cellWidth;
-                _gridLayoutGroup.padding.bottom = _paddingBottom - spaceCount * _cellWidth;
+                _gridLayoutGroup.padding.top = _offsetTop + spaceCount * _cellHeight;
+                _gridLayoutGroup.padding.bottom = _paddingBottom - spaceCount * _cellHeight;
                 break;
 
         }
@@ -302,6 +301,10 @@ public class UIScrollViewContent : MonoBehaviour, IBeginDragHandler, IDragHandle
                 if (count < 0)
                 {
                     count = 0;
+                }
+                if (count > _exceedRow)
+                {
+                    count = _exceedRow;
                 }
                 SetGridLayoutPadding(count);
                 //重置item的位置

@@ -129,7 +129,7 @@ public class FightTests : FightTest
     }
 
     [Fact]
-    public void GuideMatchWonByKnockoutPaysTheBonusOnceRaisesTheClubAndCompletesTheGuide()
+    public void GuideMatchWonByKnockoutPaysTheBonusOnceRaisesTheClubAndCompletesTheGuideAndTheNextWinCanDoubleToo()
     {
         CreateClub();
         QuietEnemyAi();
@@ -157,6 +157,14 @@ public class FightTests : FightTest
         string shown = Run("click BonusDialog/Window/Content/BtnOk", "click BonusDialog/Window/Content/BtnOk", "wait 2", "show");
         Assert.Contains("[MainMenuDialog]", shown);
         Assert.Contains("money " + (money + 2 * win), shown);
+
+        // 下一场再赢，翻倍按钮又能按
+        StartMatch();
+        KnockOut();
+        Run("wait 10", "click SettlementDialog/Btn_ClickIn", "click SettlementDialog/Btn_ClickIn", "wait 1");
+        money = Save.Money;
+        Run("click BonusDialog/Window/Content/BtnWatchVideos");
+        Assert.Equal(money + PlayerDataManager.Instance.CompetitionWinMoney, Save.Money);
         Assert.Empty(EngineLoop.Errors);
     }
 

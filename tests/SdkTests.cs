@@ -32,13 +32,18 @@ public class SdkTests : GameTest
     }
 
     [Fact]
-    public void WatchingTheCoinVideoPays200OnceADay()
+    public void WatchingTheCoinOrEnergyVideoPaysItOnceADay()
     {
         CreateClub();
         Assert.Equal("", OpenAdvAndWatchMoneyVideo());
         Assert.Equal(500, SaveDataManager.Instance.Money);
 
         Assert.Equal("ignored: click " + AdvMoney + Environment.NewLine, OpenAdvAndWatchMoneyVideo());
+        // 能量视频给的是能量，不是金币
+        int energy = SaveDataManager.Instance.Energy;
+        Run("click AdvDialog/Window/Content/BtnEnergyVideos", "wait 2");
+        Assert.Equal(energy + 3, SaveDataManager.Instance.Energy);
+        Assert.Equal(500, SaveDataManager.Instance.Money);
         Restart();
         Run("wait 2");
         Assert.Contains("ignored", OpenAdvAndWatchMoneyVideo());

@@ -30,7 +30,7 @@ namespace UnityEngine
         public override string ToString() { return ClassName + (IsStatic ? "::" : ".") + Method + "(" + string.Join(", ", Args) + ")"; }
     }
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : System.IDisposable
     {
         /// <summary>Every constructor and call, in order (a constructor is recorded as method "&lt;init&gt;").</summary>
         public static readonly List<AndroidJavaCall> Calls = new List<AndroidJavaCall>();
@@ -47,5 +47,7 @@ namespace UnityEngine
         }
         // 没有 Java 环境：调用只被记录
         public void CallStatic(string methodName, params object[] args) { Record(methodName, args, true); }
+        // 没有 Java 端的全局引用可放：释放也只被记录
+        public void Dispose() { Record("Dispose", null, false); }
     }
 }
