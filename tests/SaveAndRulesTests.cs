@@ -136,7 +136,8 @@ public class SaveAndRulesTests : GameTest
         string shown = Run("wait 1", "show");
         Assert.Equal(7, Save.Energy);
         Assert.Contains("TxtEnergyCount: 7/10", shown);
-        Assert.Contains("05:00", shown);
+        // 墙上时钟在设置与显示之间可能走过一秒
+        Assert.Matches("TxtRecoveryTime: 0(5:00|4:5[0-9])", shown);
         // 满能量时不再增加
         PlayerPrefsTools.SetLastRecoveryEnergyTimeStamp(UtilsTools.GetTimeNowTimeStamp() - 6000);
         Restart();
