@@ -137,7 +137,7 @@ public class SaveAndRulesTests : GameTest
         Assert.Equal(7, Save.Energy);
         Assert.Contains("TxtEnergyCount: 7/10", shown);
         // 墙上时钟在设置与显示之间可能走过一秒
-        Assert.Matches("TxtRecoveryTime: 0(5:00|4:5[0-9])", shown);
+        Assert.Matches("TxtRecoveryTime: 0(5:00|4:59)", shown);
         // 满能量时不再增加
         PlayerPrefsTools.SetLastRecoveryEnergyTimeStamp(UtilsTools.GetTimeNowTimeStamp() - 6000);
         Restart();
